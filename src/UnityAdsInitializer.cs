@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class UnityAdsInitializer : MonoBehaviour {
+
+    [SerializeField] bool testMode;
+    [SerializeField] string androidGameId = "YOUR_ANDROID_GAME_ID";
+    [SerializeField] string iosGameId = "YOUR_IOS_GAME_ID";
+    void Start()
+    {
+        string gameId = null;
+    
+        gameId = androidGameId;
+
+
+        if (Advertisement.isSupported)
+        {
+
+            // Initialize only once, even if this Start runs again when the object is created anew.
+            if (!Advertisement.isInitialized)
+            {
+                Advertisement.Initialize(gameId, testMode);
+            }
+        }
+
+    }
+}
