@@ -7,6 +7,12 @@ public class AppLovinAdapter : Singleton<AppLovinAdapter>
 {
     public string Key;
 
+    void Start()
+    {
+        AppLovin.SetSdkKey(Key);
+        AppLovin.SetUnityAdListener(gameObject.name);
+    }
+
     private void onAppLovinEventReceived(string ev)
     {
         // Substring checks that are not exclusive; one event string can run several branches.

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CarStats : MonoBehaviour
+{
+    public bool playerCar;
+    public bool cantDespawn;
+    public Renderer mesh;
+    public GameObject[] rims;
+}

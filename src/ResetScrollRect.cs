@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ResetScrollRect : MonoBehaviour
+{
+    public ScrollRect scrollRect;
+
+    public void Reset()
+    {
+        scrollRect.verticalNormalizedPosition = 1f;
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace WelbeVel.Common
+{
+    public class Singleton<T> : MonoBehaviour where T : Singleton<T>
+    {
+        public static T Instance { get; private set; }
+
+        protected void Awake()
+        {
+            Instance = (T)this;
+        }
+    }
+}
