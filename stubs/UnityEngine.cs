@@ -151,7 +151,7 @@ public static class PlayerPrefs
 {
     const string Path = "PlayerPrefs.txt";
     static readonly Dictionary<string, string> values = !File.Exists(Path) ? new()
-        : File.ReadLines(Path).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1]);
+        : File.ReadLines(Path).Where(l => l.Contains('=')).Select(l => l.Split('=', 2)).ToDictionary(p => p[0], p => p[1]);
 
     public static bool HasKey(string key) => values.ContainsKey(key);
     public static string GetString(string key) => values.GetValueOrDefault(key, "");

@@ -147,7 +147,9 @@ public class GameTests
         Load("NewYork");
         var car = GameObject.Find("Car1(Clone)");
         stats = car.GetComponent<CarStats>();
-        Assert.Equal(GameObject.Find("PlayerSpawn").transform.rotation, car.transform.rotation);
+        Transform spawner = GameObject.Find("PlayerSpawn").transform;
+        Assert.Equal(spawner.position, car.transform.position);
+        Assert.Equal(spawner.rotation, car.transform.rotation);
         Assert.True(stats.playerCar && stats.cantDespawn && car.GetComponent<CarHealth>().health == 100f);
         Assert.Equal("Car1 paint 2", stats.mesh.material.name);
         Assert.Equal("Rim model 1", stats.rims[1].GetComponent<MeshFilter>().mesh.name);
