@@ -20,7 +20,13 @@ public class AdmobAd
         interstitialLoaded = false;
     }
 
-    public void ShowBannerAd() => Debug.Log("AdMob banner shown: " + (bannerShown = true));
+    public void ShowBannerAd() => SetBanner(true);
 
-    public void HideBannerAd() => Debug.Log("AdMob banner shown: " + (bannerShown = false));
+    public void HideBannerAd() => SetBanner(false);
+
+    void SetBanner(bool shown)
+    {
+        bannerShown = shown;
+        Debug.Log("AdMob banner " + (shown ? "shown" : "hidden"));
+    }
 }
