@@ -88,7 +88,7 @@ public class MonoBehaviour : Component
     {
         Coroutine coroutine = new() { routine = routine };
         coroutine.Step();
-        Engine.coroutines.Add(coroutine);
+        if (!coroutine.done) Engine.coroutines.Add(coroutine);
         return coroutine;
     }
 }
